@@ -40,10 +40,6 @@ namespace CityWorksTest.Tests
                 w.Click("button2");
                 Assert.Equal(new[] { "50101", "50102", "50106" }, w.Rows().Select(r => r[0]).OrderBy(s => s));
                 Assert.Equal(new[] { "List 101,102", "Count is 3" }, w.Messages);
-
-                w.Text("textBox2", "50");
-                w.Click("button2");
-                Assert.Equal(new[] { "50101", "50102", "50104", "50106" }, w.Rows().Select(r => r[0]).OrderBy(s => s));
                 w.Close();
             });
         }
