@@ -139,8 +139,7 @@ def add_attachment(data, login, files):
         raise Failure("No file was sent")
     name, content = files[0]
     att = {"Id": len(ATTACHMENTS) + 1, "RequestId": req["RequestId"], "Attachment": name,
-           "Comments": data.get("Comments") or "", "AttachedBy": login, "DateTimeAttached": now().isoformat(),
-           "Size": len(content)}
+           "Comments": data.get("Comments") or "", "AttachedBy": login, "DateTimeAttached": now().isoformat()}
     ATTACHMENTS.append((att, content))
     return att
 

@@ -11,13 +11,14 @@ namespace NorleRio
     {
         public enum dbType { Oracle }
 
-        private dbType type;
         private List<string> columns = new List<string>();
         private List<string> values = new List<string>();
 
+        /// <summary>
+        /// Only Oracle is written, so the type changes nothing yet.
+        /// </summary>
         public SqlHelper(dbType type)
         {
-            this.type = type;
         }
 
         public void Add(string column, object value)
