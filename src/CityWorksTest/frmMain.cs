@@ -159,7 +159,7 @@ namespace CityWorksTest
                 byte[] arrRes = webClient.UploadValues(requestUri, "POST", parameters);
 
                 // Decode and display the response.     
-                string json = System.Text.Encoding.ASCII.GetString(arrRes);
+                string json = System.Text.Encoding.UTF8.GetString(arrRes);
                 if (showResult)
                 {
                     MessageBox.Show("Json: " + json);
@@ -253,8 +253,8 @@ namespace CityWorksTest
                 auth.LoginName = txtUserName.Text;
                 auth.Password = txtPassword.Text;
                 string json = Newtonsoft.Json.JsonConvert.SerializeObject(auth);
-                // The login is sent as serialized JSON in the data query parameter of a GET.
-                string method = string.Format("Authentication/Authenticate?data={0}", json);
+                // The login is sent as serialized, URL-encoded JSON in the data query parameter of a GET.
+                string method = string.Format("Authentication/Authenticate?data={0}", Uri.EscapeDataString(json));
                 var response = PerformGet(method);
                 if (response.Status == 0)
                 {
@@ -741,7 +741,7 @@ namespace CityWorksTest
                 json.Add(new CityWorksAPI.Models.NameValue("ProbLocation", textBox1.Text));
 
                 string ps = BuildJSON(json);
-                string method = string.Format("AMS/ServiceRequest/update?&data={0}&token={1}", ps, txtToken.Text);
+                string method = string.Format("AMS/ServiceRequest/update?&data={0}&token={1}", Uri.EscapeDataString(ps), txtToken.Text);
                 var response = PerformGet(method);
                 if (response.Status == 0)
                 {
@@ -773,6 +773,10 @@ namespace CityWorksTest
                     lvItem.SubItems.Add(sr.WONeeded.ToString());
                     lstView.Items.Add(lvItem);
 
+                }
+                else
+                {
+                    MessageBox.Show(response.Message);
                 }
             }
             catch (Exception ex)
@@ -868,6 +872,7 @@ namespace CityWorksTest
             }
             finally
             {
+                stmt.Close();
                 button1.Enabled = true;
             }
         }
@@ -1057,9 +1062,11 @@ namespace CityWorksTest
             }
             MessageBox.Show("List " + String.Join(",", probSid.ToArray()));
             int days = 15;
-            // TryParse sets days to 0 when the text is not a number, which replaces the default of
-            // 15.
-            Int32.TryParse(textBox2.Text, out days);
+            // Text that is not a number keeps the default of 15.
+            if (!Int32.TryParse(textBox2.Text, out days))
+            {
+                days = 15;
+            }
             SqlStmt stmt = new SqlStmt("MainConn");
             stmt.Mess = mess;
             // Placeholder {0} takes the comma-joined problem SIDs and {1} takes the day count. For

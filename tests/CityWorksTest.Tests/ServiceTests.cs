@@ -19,6 +19,13 @@ namespace CityWorksTest.Tests
                 Assert.Empty(w.Messages);
                 Assert.Matches("^[0-9a-f]{32}$", w.Get<TextBox>("txtToken").Text);
                 Assert.True(w.Get<DateTimePicker>("dtpExpiry").Value > DateTime.Now);
+
+                w.Text("txtUserName", "fielduser");
+                w.Text("txtPassword", "R&D+7#a");
+                w.Text("txtToken", "");
+                w.Click("btnGetToken");
+                Assert.Empty(w.Messages);
+                Assert.Matches("^[0-9a-f]{32}$", w.Get<TextBox>("txtToken").Text);
                 w.Close();
             });
         }
@@ -167,11 +174,11 @@ namespace CityWorksTest.Tests
             {
                 var w = Window.LoggedIn();
                 w.Text("txtProblemSID", "50104");
-                w.Text("txtTempId", "Hole \"30 cm\" wide");
+                w.Text("txtTempId", "Hole \"30 cm\" wide & 5+ cm deep #2");
                 w.Text("textBox1", "Front St W at York St");
                 w.Click("btnUpdateSR");
                 var row = w.Rows().Single();
-                Assert.Equal(new[] { "50104", "1", "POTHOLE", "Hole \"30 cm\" wide" }, row.Take(4));
+                Assert.Equal(new[] { "50104", "1", "POTHOLE", "Hole \"30 cm\" wide & 5+ cm deep #2" }, row.Take(4));
 
                 w.Text("txtTempId", "");
                 w.Click("btnUpdateSR");
