@@ -59,6 +59,10 @@ namespace DataAPI.Models
                 {
                     myForm = serializer.Deserialize<aForm>(file);
                 }
+                if (myForm == null)
+                {
+                    throw new InvalidDataException(filename + " holds no form layout");
+                }
             }
             catch (Exception e)
             {
