@@ -15,17 +15,15 @@ namespace CityWorksTest.Tests
         {
             Ui.Run(() =>
             {
-                var w = Window.LoggedIn();
-                Assert.Empty(w.Messages);
-                Assert.Matches("^[0-9a-f]{32}$", w.Get<TextBox>("txtToken").Text);
-                Assert.True(w.Get<DateTimePicker>("dtpExpiry").Value > DateTime.Now);
-
+                var w = new Window();
+                w.Text("txtURL", Window.ServiceUrl);
                 w.Text("txtUserName", "fielduser");
                 w.Text("txtPassword", "R&D+7#a");
                 w.Text("txtToken", "");
                 w.Click("btnGetToken");
                 Assert.Empty(w.Messages);
                 Assert.Matches("^[0-9a-f]{32}$", w.Get<TextBox>("txtToken").Text);
+                Assert.True(w.Get<DateTimePicker>("dtpExpiry").Value > DateTime.Now);
                 w.Close();
             });
         }
