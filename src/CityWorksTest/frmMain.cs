@@ -416,25 +416,25 @@ namespace CityWorksTest
                     AddHeader("FinishDate");
 
                     var workOrders = response.Value.ToObject<CityWorksAPI.Models.WorkOrder[]>();
-                    foreach (var stat in workOrders)
+                    foreach (var wo in workOrders)
                     {
-                        var lvItem = new ListViewItem(stat.WorkOrderId);
-                        lvItem.SubItems.Add(stat.DomainId.ToString());
-                        lvItem.SubItems.Add(stat.WOCategory);
-                        lvItem.SubItems.Add(stat.WOTemplateId);
-                        lvItem.SubItems.Add(stat.AssetGroup);
-                        lvItem.SubItems.Add(stat.ApplyToEntity);
-                        lvItem.SubItems.Add(stat.AcctNum);
-                        lvItem.SubItems.Add(stat.Description);
-                        lvItem.SubItems.Add(stat.UnitsAccomplished.ToString());
-                        lvItem.SubItems.Add(stat.WOXCoordinate.ToString());
-                        lvItem.SubItems.Add(stat.WOYCoordinate.ToString());
-                        lvItem.SubItems.Add(stat.InitiatedBy);
-                        lvItem.SubItems.Add(stat.ProjStartDate.ToString());
-                        lvItem.SubItems.Add(stat.District);
+                        var lvItem = new ListViewItem(wo.WorkOrderId);
+                        lvItem.SubItems.Add(wo.DomainId.ToString());
+                        lvItem.SubItems.Add(wo.WOCategory);
+                        lvItem.SubItems.Add(wo.WOTemplateId);
+                        lvItem.SubItems.Add(wo.AssetGroup);
+                        lvItem.SubItems.Add(wo.ApplyToEntity);
+                        lvItem.SubItems.Add(wo.AcctNum);
+                        lvItem.SubItems.Add(wo.Description);
+                        lvItem.SubItems.Add(wo.UnitsAccomplished.ToString());
+                        lvItem.SubItems.Add(wo.WOXCoordinate.ToString());
+                        lvItem.SubItems.Add(wo.WOYCoordinate.ToString());
+                        lvItem.SubItems.Add(wo.InitiatedBy);
+                        lvItem.SubItems.Add(wo.ProjStartDate.ToString());
+                        lvItem.SubItems.Add(wo.District);
                         // Only the finish date is formatted as yyyy-MM-dd. The start date uses the
                         // default DateTime.ToString format.
-                        lvItem.SubItems.Add(stat.ActualFinishDate.ToString("yyyy-MM-dd"));
+                        lvItem.SubItems.Add(wo.ActualFinishDate.ToString("yyyy-MM-dd"));
                         lstView.Items.Add(lvItem);
                     }
                 }
@@ -609,15 +609,15 @@ namespace CityWorksTest
             btnSRSearch.Enabled = false;
             try
             {
-                var servReqs = new CityWorksAPI.Models.StatusArrayList();
+                var statuses = new CityWorksAPI.Models.StatusArrayList();
                 // The selected rows must hold status codes in their first column, as listed by Get
                 // SR Statuses.
                 foreach (ListViewItem item in lstView.SelectedItems)
                 {
-                    servReqs.Status.Add(item.Text);
+                    statuses.Status.Add(item.Text);
                 }
 
-                string json = Newtonsoft.Json.JsonConvert.SerializeObject(servReqs);
+                string json = Newtonsoft.Json.JsonConvert.SerializeObject(statuses);
                 string method = string.Format("AMS/ServiceRequest/Search?&data={0}&token={1}", json, txtToken.Text);
                 CityWorksAPI.Models.ValueList response = (CityWorksAPI.Models.ValueList)PerformGetDirect(typeof(CityWorksAPI.Models.ValueList), method);
                 if (response != null && response.Status == 0)
