@@ -139,27 +139,27 @@ namespace DataAPI.Models
                 }
                 else // it contains '|'.. so '<field>|<item# num to fetch.  Pulling from 'Opt'.
                 {
-                    int twoItemsFetched = 0;
+                    int optValue = 0;
 
                     // Only fields starting with "option" can hold a digit index; others stay 0.
                     if (f.field.StartsWith("option"))
                     {
-                        twoItemsFetched = row.ifetch("opt");
+                        optValue = row.ifetch("opt");
                     }
 
-                    if (twoItemsFetched > 0)
+                    if (optValue > 0)
                     {
                         string[] parts = f.field.Split('|');
                         if (parts.Length > 1)
                         {
                             // A missing or non-numeric index gives 0, so no digit is taken.
-                            int flag = NorleRio.myConvert.ToInt(parts[1],0);
+                            int digitIndex = NorleRio.myConvert.ToInt(parts[1],0);
 
-                            if (flag > 0)
+                            if (digitIndex > 0)
                             {
-                                // Takes decimal digit number flag from the right, e.g. opt 352
+                                // Takes decimal digit number digitIndex from the right, e.g. opt 352
                                 // with "option|2" gives 352 % 100 / 10 = 5.
-                                iFetch = twoItemsFetched % ((int)Math.Pow(10, flag)) / ((int)Math.Pow(10, flag - 1));
+                                iFetch = optValue % ((int)Math.Pow(10, digitIndex)) / ((int)Math.Pow(10, digitIndex - 1));
                             }
                         }
                     }
