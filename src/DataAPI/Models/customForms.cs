@@ -225,7 +225,7 @@ namespace DataAPI.Models
                                 if (sTxt != string.Empty)
                                 {
                                     // Drops the trailing "; " and ends with a period.
-                                    text += f.prompt + ":  " + sTxt.Substring(0, sTxt.Length - 2) + (noCr ? "." : ".") +
+                                    text += f.prompt + ":  " + sTxt.Substring(0, sTxt.Length - 2) + "." +
                                         (noCr ? "|" : "\r\n");
                                 }
                             }
