@@ -171,8 +171,8 @@ namespace NorleRio
 
                     // For an HTTP error the server's body becomes the message; otherwise the
                     // exception text is used.
-                    var webResp = ex is WebException ? ((WebException)ex).Response as HttpWebResponse : null;
-                    if (ex.GetType().Name == "WebException" && webResp != null)
+                    var webResp = (ex as WebException)?.Response as HttpWebResponse;
+                    if (webResp != null)
                     {
                         using (StreamReader sr = new StreamReader(webResp.GetResponseStream(), System.Text.Encoding.UTF8))
                         {
